@@ -19,7 +19,7 @@ public class RemoveAds : MonoBehaviour {
 	}
 
 	public void OnRemoveAds() {
-		PurchaseManager.instance.BuyInAppNum(1);
+		InAppHandler.instance.BuyInAppNum(1);
 	}
 
 	private void OnDestroy() {

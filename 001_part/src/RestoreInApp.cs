@@ -11,6 +11,6 @@ public class RestoreInApp : MonoBehaviour {
 
 	void RestorePurchases ()
 	{
-		PurchaseManager.instance.RestorePurchases();
+		InAppHandler.instance.onRestorePurchses();
 	}
 }

@@ -7,7 +7,7 @@ public class InAppHandler : MonoBehaviour
 
 
 	/*	INSTANCE INITIALISATION */
-	private static InAppHandler instance;
+	public static InAppHandler instance;
 	
 
     void Awake()
@@ -19,7 +19,12 @@ public class InAppHandler : MonoBehaviour
     // Use this for initialization
     void Start () 
     {
-
+    	JCBridge.OnInAppPurchased += OnInAppPurchasedCompleted;
+    }
+    
+    public void BuyInAppNum (int num)
+    {
+    	JCBridge.InAppPurchase (num);
     }
     
     
@@ -55,11 +60,13 @@ public class InAppHandler : MonoBehaviour
     
     private void OnDestroy ()
     {
+    	JCBridge.OnInAppPurchased -= OnInAppPurchasedCompleted;
     }
     
     public void onRestorePurchses ()
     {
     	print ("Restore Request...");
+    	JCBridge.RestorePurchases ();
     }
     
 }

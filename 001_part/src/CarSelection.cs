@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CarSelection : MonoBehaviour {
+
+	public GameObject[] car_models;
+}
