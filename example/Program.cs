@@ -18,7 +18,7 @@ static class Program {
 		ShowLevel ();
 		PlayerController car = PlayerController.instance;
 		Rigidbody body = car.GetComponent<Rigidbody> ();
-		Console.WriteLine ("car at " + car.transform.position + ", speed " + body.velocity.z + ", model Car1 shown: " + car.model.transform.GetChild (1).gameObject.activeSelf + ", help shown: " + UIManager.instance.help.activeSelf);
+		Console.WriteLine ("first frame: the car left the start point at speed " + (car.transform.position.z - car.startpoint.transform.position.z) / Host.step + ", braking in the air to " + body.velocity.z + "; model Car1 shown: " + car.model.transform.GetChild (1).gameObject.activeSelf + "; help shown: " + UIManager.instance.help.activeSelf);
 
 		car.touchpad.OnPointerDown (new PointerEventData ());
 		car.touchpad.OnDrag (new PointerEventData { delta = new Vector2 (6, 0) });
@@ -34,7 +34,11 @@ static class Program {
 			Console.WriteLine ("landed after " + UIManager.instance.FlyingTimeText.text + " hundredths, bonus " + LastBonus ());
 			Host.Frame (40);
 			car.gameObject.SendMessage ("OnCollisionExit", ramp);
-			if (jump == 2) Hit (scene.buildingTrigger);
+			if (jump == 2) {
+				Hit (scene.buildingTrigger);
+				Host.Frame ();
+				Console.WriteLine ("building trigger: front batch moved to z " + scene.buildings.sideBuildingBatches [0].position.z);
+			}
 			if (jump == 3) {
 				Hit (scene.prop);
 				car.gameObject.SendMessage ("OnCollisionEnter", new Collision (scene.prop.transform.parent.gameObject));
@@ -45,6 +49,7 @@ static class Program {
 				Console.WriteLine ("speed boost: speed " + body.velocity.z.ToString ("0"));
 			}
 			Host.Frame (90);
+			if (jump == 3) Console.WriteLine ("prop put back: " + (scene.prop.gameObject.activeSelf && scene.prop.transform.parent.GetComponent<Rigidbody> () == null));
 			Console.WriteLine ("distance " + UIManager.instance.distanceCovered.text + ", score " + UIManager.instance.scoreText.text + ", time scale " + Time.timeScale.ToString ("0.0") + ", platform gap " + PlatformSpawner.instance.platformsGap + ", level bar " + LevelBarScript.instance.fillBar.fillAmount.ToString ("0%"));
 		}
 		Hit (scene.finishPoint);

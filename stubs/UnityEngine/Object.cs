@@ -49,9 +49,6 @@ namespace UnityEngine {
 		public T GetComponent<T> () {
 			return gameObject.GetComponent<T> ();
 		}
-		public T GetComponentInChildren<T> () {
-			return gameObject.GetComponentInChildren<T> ();
-		}
 		public void SendMessage (string methodName, SendMessageOptions options) {
 			gameObject.SendMessage (methodName, null, options);
 		}

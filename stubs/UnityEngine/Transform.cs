@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public class Transform : Component {
 		internal List<Transform> children = new List<Transform> ();
-		public Vector3 localPosition;
+		internal Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 		public Transform parent { get; private set; }
