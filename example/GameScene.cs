@@ -44,25 +44,25 @@ public class GameScene {
 			GameObject platform = Make ("Platform" + i, spawner.transform);
 			platform.transform.localScale = new Vector3 (30, 1, 200);
 			if (i % 2 == 1) platform.AddComponent<movePlatform> ();
-			Trigger ("Ramp", "platform", platform.transform);
+			WithCollider ("Ramp", "platform", platform.transform);
 			spawner.platforms [i] = platform.transform;
 		}
 		sideBuildingManager buildings = scene.buildings = Make ("SideBuildings").AddComponent<sideBuildingManager> ();
 		buildings.heightDrop = 80;
 		buildings.seperation = 600;
 		buildings.sideBuildingBatches = Enumerable.Range (0, 4).Select (i => Make ("Batch" + i, buildings.transform).transform).ToArray ();
-		scene.prop = Trigger ("PropTrigger", "prop", Make ("Prop").transform);
+		scene.prop = WithCollider ("PropTrigger", "prop", Make ("Prop").transform);
 		scene.prop.transform.parent.position = new Vector3 (0, -80, 300);
-		scene.boost = Trigger ("Ramp Boost", "boost", null);
-		scene.speedBoost = Trigger ("Nitro", "speedBoost", null);
-		scene.dead = Trigger ("Water", "dead", null);
-		scene.buildingTrigger = Trigger ("BuildingTrigger", "buildingTrigger", null);
+		scene.boost = WithCollider ("Ramp Boost", "boost", null);
+		scene.speedBoost = WithCollider ("Nitro", "speedBoost", null);
+		scene.dead = WithCollider ("Water", "dead", null);
+		scene.buildingTrigger = WithCollider ("BuildingTrigger", "buildingTrigger", null);
 
 		Make ("ScoreManager").AddComponent<ScoreManager> ();
 		LevelManager levels = Make ("LevelManager").AddComponent<LevelManager> ();
 		GameManager game = Make ("GameManager").AddComponent<GameManager> ();
 		game.finishPoints = Make ("FinishPoints", null, "Untagged", false);
-		scene.finishPoint = Trigger ("FinishPoint", "finishPoint", game.finishPoints.transform);
+		scene.finishPoint = WithCollider ("FinishPoint", "finishPoint", game.finishPoints.transform);
 		SoundManager sound = Make ("SoundManager").AddComponent<SoundManager> ();
 		sound.musicSource = Make ("Music", sound.transform).AddComponent<AudioSource> ();
 		sound.sfxSource = Make ("Sfx", sound.transform).AddComponent<AudioSource> ();
@@ -107,7 +107,7 @@ public class GameScene {
 		made.SetActive (active);
 		return made;
 	}
-	static Collider Trigger (string name, string tag, Transform parent) {
+	static Collider WithCollider (string name, string tag, Transform parent) {
 		return Make (name, parent, tag).AddComponent<Collider> ();
 	}
 	static Text Label (string name, GameObject parent) {
