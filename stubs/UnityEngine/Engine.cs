@@ -75,8 +75,8 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public static Camera main {
 			get {
-				GameObject tagged = Host.scene.FirstOrDefault (g => g.tag == "MainCamera" && g.activeInHierarchy && g.GetComponent<Camera> () != null);
-				return tagged == null ? null : tagged.GetComponent<Camera> ();
+				return Host.scene.Where (g => g.tag == "MainCamera" && g.activeInHierarchy)
+					.Select (g => g.GetComponent<Camera> ()).FirstOrDefault (camera => camera != null);
 			}
 		}
 	}
