@@ -131,7 +131,7 @@ public class GameplayTests : SceneTest {
 		Vector3 lastBatch = batches [3].position;
 		Hit (scene.buildingTrigger);
 		Host.Frame ();
-		Assert.Equal (new Vector3 (0, lastBatch.y - 80 + 20, lastBatch.z + 600), batches [0].position);
+		Assert.Equal (new Vector3 (0, lastBatch.y - 80, lastBatch.z + 600), batches [0].position);
 	}
 
 	[Fact]
@@ -210,7 +210,8 @@ public class GameplayTests : SceneTest {
 		Assert.False (car.cam.GetComponent<SmoothFollow> ().enabled);
 		Assert.True (car.cam.GetComponent<movePlatform> ().enabled);
 		Assert.False (car.model.activeSelf);
-		Assert.Contains ("Sfx plays CarCrashFx", Host.log);
+		Touch ("OnCollisionEnter", scene.dead.gameObject);
+		Assert.Single (Host.log, "Sfx plays CarCrashFx");
 		Host.Frame (95);
 		Assert.False (UIManager.instance.gameOverScreen.activeSelf);
 		Host.Frame (10);

@@ -243,9 +243,7 @@ public class PlayerController : MonoBehaviour {
 
 		}
 		if (collision.gameObject.tag == "dead") {
-			// Unlike the trigger path, this does not check dead, so a second dead collision
-			// repeats the death sequence.
-			if (!isLevelComplete) {
+			if (!isLevelComplete && !dead) {
 				dead = true;
 				ScoreManager.instance.finalizeScore ();
 				PlayerPrefs.SetInt ("runningScore", 0);

@@ -47,7 +47,7 @@ public class sideBuildingManager : MonoBehaviour
             // Cleared first so one request moves exactly one batch.
             swap = false;
             // Recycles the front batch to just beyond the current last one.
-            shiftingBatch.position = new Vector3(0, lastBatch.position.y - heightDrop + 20f, lastBatch.position.z + seperation);
+            shiftingBatch.position = new Vector3(0, lastBatch.position.y - heightDrop, lastBatch.position.z + seperation);
             swapBatches();
         }
     }
