@@ -310,7 +310,7 @@ public class PlayerController : MonoBehaviour {
 		cam.GetComponent<UnityStandardAssets.Utility.SmoothFollow> ().enabled = false;
 		SoundManager.PlaySfx ("CarCrashFx");
 		model.gameObject.SetActive (false);
-		GameObject explode = Instantiate (explosionPrefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject explode = Instantiate (explosionPrefab, transform.position, Quaternion.identity);
 		cam.GetComponent<movePlatform> ().enabled = true;
 		Destroy (explode,2f);
 	}

@@ -31,7 +31,7 @@ public class UIManager : MonoBehaviour {
         helpEnabled = PlayerPrefs.GetInt("help", 0);
         if(helpEnabled == 1) {
             help.SetActive(true);
-            StartCoroutine(deActivateHelp(5f)); ;   
+            StartCoroutine(deActivateHelp(5f));
 
         } else {
             help.SetActive(false);
@@ -73,7 +73,7 @@ public class UIManager : MonoBehaviour {
     }
 
     public void showBonus(int points) {
-        Text bonus = Instantiate(bonusPrefab, Vector3.zero, Quaternion.identity) as Text;
+        Text bonus = Instantiate(bonusPrefab, Vector3.zero, Quaternion.identity);
         bonus.text = "+" + points.ToString();
         // Parented to the canvas after it is created so the bonus text is drawn by the UI.
         bonus.gameObject.transform.SetParent(canvas.transform);
