@@ -19,7 +19,7 @@ public class CameraFollow : MonoBehaviour
         // inspector field, so it must be assigned.
         targetTrans = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
         float horizontal = Input.GetAxis("Mouse X") * rotateSpeed * Time.deltaTime;
-        float vertcial = Input.GetAxis("Mouse Y") * rotateSpeed * Time.deltaTime;
+        float vertical = Input.GetAxis("Mouse Y") * rotateSpeed * Time.deltaTime;
 
         // Mouse X turns the car itself. Mouse Y only tilts the offset for this frame and is not
         // stored.
@@ -27,9 +27,9 @@ public class CameraFollow : MonoBehaviour
 
         float desiredyAngle = targetTrans.transform.eulerAngles.y;
 
-        Quaternion rotat = Quaternion.Euler(0,desiredyAngle,vertcial);
+        Quaternion rotation = Quaternion.Euler(0,desiredyAngle,vertical);
 
-        transform.position = targetTrans.transform.position - (rotat * offset);
+        transform.position = targetTrans.transform.position - (rotation * offset);
 
         transform.LookAt(targetTrans.transform);
     }
